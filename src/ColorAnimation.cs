@@ -1,0 +1,45 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// Fades every child sprite from alpha 0 to 1, starting one second after Start.
+/// </summary>
+public class ColorAnimation : MonoBehaviour {
+
+   	tk2dSprite[] sprites;
+	float color;
+
+	bool start;
+	void Start () {
+		sprites = GetComponentsInChildren<tk2dSprite>();
+
+		for(int i = 0; i < sprites.Length; i++){
+			sprites[i].color = new Color(sprites[i].color.r, sprites[i].color.g, sprites[i].color.b, color);
+		}
+		StartCoroutine(DoCo());
+	}
+	
+	IEnumerator DoCo(){
+		yield return new WaitForSeconds(1);
+		start = true;
+	}
+	
+	void Update () {
+		if(start){
+			if(color < 1){
+				for(int i = 0; i < sprites.Length; i++){
+					sprites[i].color = new Color(sprites[i].color.r, sprites[i].color.g, sprites[i].color.b, color);
+				}
+				// At 0.008 per frame the fade takes about 119 frames.
+				color += 0.008f;
+			}
+			// Snaps to fully opaque so the last step never leaves alpha just under 1.
+			if(color > 0.95f){
+				color = 1;
+				for(int i = 0; i < sprites.Length; i++){
+					sprites[i].color = new Color(sprites[i].color.r, sprites[i].color.g, sprites[i].color.b, color);
+				}
+			}
+		}
+	}
+}
