@@ -48,7 +48,7 @@ public class FirstCamera : MonoBehaviour {
 			finish = true;
 			lu.SetActive(false); ru.SetActive(false);
 			alu.SetActive(true); aru.SetActive(true);
-			GameController.instance.gameState = GameState.Start;
+			GameController.instance.gameState = GameState.Normal;
 		}
 		
 		// Pinch handling runs in every state here, unlike CameraController, so the tutorial zoom

@@ -21,7 +21,8 @@ public class FirstPlay : MonoBehaviour {
 		l2.SetActive(false);
 		r1.SetActive(false);
 		l1.SetActive(false);
-		Application.LoadLevel("mm");
+		if(PlayerPrefs.HasKey("pushGame"))
+			Application.LoadLevel("mm");
 
 	}
 	

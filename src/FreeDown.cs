@@ -25,7 +25,7 @@ public class FreeDown : MonoBehaviour {
 	}
 	
 	void Update () {
-		if(moveType == MoveType.mapMove){
+		if(moveType == MoveType.isMove){
 			// Slides down 0.04 per frame until it is within 0.2 above the target tile's origin.
 			if(transform.position.y > map.GetTilePosition(tmp.col,tmp.row).y + 0.2f){
 				transform.position -= new Vector3(0, 0.04f, 0);

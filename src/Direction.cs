@@ -1,0 +1,3 @@
+public enum Direction {
+	Left, Right, Up, Down
+}

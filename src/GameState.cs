@@ -1,0 +1,3 @@
+public enum GameState {
+	Start, End, Normal
+}
