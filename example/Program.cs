@@ -46,7 +46,7 @@ public static class Program
 		{
 			for (int i = 1; i <= number; i++)
 			{
-				float gap = 200 + (words[1] == "out" ? 10 : -10) * i;
+				float gap = 300 * (float)Math.Pow(words[1] == "out" ? 1.05 : 0.95, i);
 				Input.touches = new[] { new Touch { position = new Vector2(480 - gap / 2, 320), phase = TouchPhase.Moved }, new Touch { position = new Vector2(480 + gap / 2, 320), phase = TouchPhase.Moved } };
 				Engine.Frame();
 			}

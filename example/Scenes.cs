@@ -195,7 +195,7 @@ public static class Scenes
 		controller.map = map;
 		controller.mapJson = new TextAsset(mapJson);
 		controller.clips = new[] { Clip("qipao"), Clip("shengli"), Clip("shibai") };
-		int leftRow = tutorial ? 9 : 6, rightRow = tutorial ? 9 : 8;
+		int leftRow = tutorial ? 9 : 6, rightRow = tutorial ? 10 : 8;
 		TileMapPosition left = Piece("lefthand", map, 10, leftRow), right = Piece("righthand", map, 11, rightRow);
 		left.gameObject.AddComponent<MoveController>();
 		right.gameObject.AddComponent<MoveController>();
