@@ -215,7 +215,6 @@ namespace UnityEngine
 			set { localPosition = parentTransform == null ? value : value - parentTransform.position; }
 		}
 
-		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
 		public Transform FindChild(string name) { return children.FirstOrDefault(c => c.gameObject.name == name); }
 	}
@@ -276,8 +275,7 @@ namespace UnityEngine
 
 	public class Sprite : Object
 	{
-		public Texture2D texture;
-		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { texture = texture }; }
+		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite(); }
 	}
 
 	public struct SortingLayer
@@ -341,7 +339,7 @@ namespace UnityEngine
 		public static Touch GetTouch(int index) { return touches[index]; }
 	}
 
-	public enum SystemLanguage { Chinese, ChineseSimplified, ChineseTraditional, English }
+	public enum SystemLanguage { Chinese, ChineseSimplified, English }
 
 	public static class Application
 	{
@@ -487,7 +485,7 @@ namespace UnityEngine
 		{
 			if (pressed == null) return;
 			Collider collider = pressed.GetComponent<Collider>();
-			if (pressed.destroyed || !pressed.activeInHierarchy || collider == null || !collider.enabled) return;
+			if (!pressed.activeInHierarchy || collider == null || !collider.enabled) return;
 			foreach (MonoBehaviour b in pressed.components.OfType<MonoBehaviour>().ToList()) Call(b, message);
 		}
 

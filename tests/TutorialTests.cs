@@ -47,6 +47,9 @@ public class TutorialTests : GameTest
 		Assert.NotNull(Find("r2"));
 		Assert.True(FirstPlay.instance.rzuo.enabled);
 		Assert.False(FirstPlay.instance.r.enabled);
+		int clicks = Log.Split("sound click").Length;
+		Do("click rightup", "wait 0.2", "click rightup");
+		Assert.Equal(clicks + 1, Log.Split("sound click").Length);
 		Do("click teaching", "wait 1.7");
 		Assert.Equal(7, Find("teaching").transform.position.y);
 		Do("click teachback", "wait 1.7");
