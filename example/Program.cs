@@ -58,7 +58,15 @@ public static class Program
 			foreach (GameObject o in Engine.Active)
 			{
 				TileMapPosition tile = o.GetComponent<TileMapPosition>();
-				Console.WriteLine(o.name + " " + o.transform.position + (tile == null ? "" : " col " + tile.col + " row " + tile.row));
+				Renderer renderer = o.GetComponent<Renderer>();
+				tk2dSprite sprite = o.GetComponent<tk2dSprite>();
+				tk2dCamera camera = o.GetComponent<tk2dCamera>();
+				AudioSource audio = o.GetComponent<AudioSource>();
+				Console.WriteLine(o.name + " " + o.transform.position + (tile == null ? "" : " col " + tile.col + " row " + tile.row)
+					+ (renderer != null && !renderer.enabled ? " hidden" : "")
+					+ (sprite != null && sprite.color.a < 1 ? string.Format(" alpha {0:0.00}", sprite.color.a) : "")
+					+ (camera == null ? "" : string.Format(" zoom {0:0.00}", camera.ZoomFactor))
+					+ (audio != null && !audio.enabled ? " off" : ""));
 			}
 		}
 		else Console.WriteLine(Usage);

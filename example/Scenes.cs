@@ -135,8 +135,8 @@ public static class Scenes
 		for (int i = 0; i < 25; i++)
 		{
 			GameObject level = Button("L" + (i + 1), manager, "Load" + (i + 1), script.page);
-			level.AddComponent<MeshRenderer>();
-			Make("lock", level);
+			level.AddComponent<MeshRenderer>().enabled = i > 0;
+			Make("lock", level, i > 0);
 			Make("number", level);
 			Make("star", level);
 			script.Guankas[i] = level.GetComponent<tk2dButton>();
