@@ -48,6 +48,8 @@ public class RXMoreJson
 				sharesList = new List<Shares> ();
 				StreamReader sr = File.OpenText(txturl);
 				string jsonFromFile = sr.ReadToEnd();
+				sr.Close();
+				sr.Dispose();
 				JsonData data=JsonMapper.ToObject(jsonFromFile);
 				for (int i = 0;i<data["data"]["recommand"].Count;i++){
 					Recommand rand=new Recommand ();
@@ -129,8 +131,6 @@ public class RXMoreJson
 					shares.Itunes_id=data["data"]["shares"][i]["itunes_id"].ToString();
 					sharesList.Add(shares);
 				}
-				sr.Close();
-				sr.Dispose();
 
 				// The Admob object is created only once, so ads are requested only on the first
 				// load that finds it missing.
@@ -219,8 +219,8 @@ public class RXMoreJson
 	}
 	public static void OnClickMoreGame(string backsencename)
 	{
-		// An empty is_landscape leaves the current scene and backSenceName untouched.
-		if (adsetList [0].is_landscape == string.Empty) {
+		// No config, or an empty is_landscape, leaves the current scene and backSenceName untouched.
+		if (adsetList.Count == 0 || adsetList [0].is_landscape == string.Empty) {
 			return;
 		}
 		backSenceName = backsencename;
@@ -242,9 +242,9 @@ public class RXMoreJson
 		if(levelCount==1){
 			return false;
 		}
-		// With an empty lock list every level except the first reports locked.
+		// With an empty lock list no level is locked, as finishgame and OnClickLevel treat it.
 		if(locklevelList.Count==0){
-			return true;
+			return false;
 		}
 		// A saved RX_game_guanka key unlocks a level even when it is listed in locklevelList.
 		if(PlayerPrefs.HasKey("RX_game_guanka"+levelCount)){

@@ -33,9 +33,9 @@ public class ShareGameobject : MonoBehaviour
         ssdk.followFriendHandler = FollowFriendResultHandler;
 
 
-        // This overwrites RXShare.sdk, so the controller that started last is the one used for
-        // sharing.
-        RXShare.sdk = ssdk;
+        // RXShare.sdk takes the registered controller's ShareSDK, so a later copy in a reloaded scene,
+        // destroyed with that scene, never replaces it.
+        RXShare.sdk = instance.ssdk;
     }
     int reqID;
     public ShareSDK ssdk;

@@ -31,15 +31,14 @@ public class RxTests : GameTest
 	}
 
 	[Fact]
-	public void AnEmptyLockListLocksEveryLevelButTheFirst()
+	public void AnEmptyLockListLocksNoLevel()
 	{
 		File.WriteAllText(Path.Combine(data, "data.txt"), Sample.Replace("\"3-5-8\"", "\"\""));
-		PlayerPrefs.SetInt("RX_game_guanka2", 2);
 		Start(config: false);
 		Assert.Empty(RXMoreJson.locklevelList);
 		Assert.True(RXMoreJson.finishgame);
 		Assert.False(RXMoreJson.IsLock(1));
-		Assert.True(RXMoreJson.IsLock(2));
+		Assert.False(RXMoreJson.IsLock(3));
 	}
 
 	[Fact]
@@ -131,5 +130,14 @@ public class RxTests : GameTest
 		Assert.Equal("Moregame1", Scene);
 		Do("click Back");
 		Assert.Equal("level", Scene);
+	}
+
+	[Fact]
+	public void MoreGamesStayOnTheMenuWithoutACachedConfig()
+	{
+		Start(config: false);
+		Do("click More", "wait 0.1");
+		Assert.Equal("mm", Scene);
+		Assert.DoesNotContain("Exception", Log);
 	}
 }
