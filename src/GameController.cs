@@ -45,8 +45,7 @@ public class GameController : MonoBehaviour {
 		RXShare.ShareController(weixin, weibo, 1, 16);
 	}
 	void ReadJson(){
-		string cc= mapJson.ToString();
-		JsonData data = JsonMapper.ToObject(cc);
+		JsonData data = JsonMapper.ToObject(mapJson.ToString());
 		JsonData dd = data["layers"][0]["data"];
 		int j = 0;
 		// The JSON tile data lists rows from the top, so i counts down from 16 to put row 0 at the

@@ -386,7 +386,7 @@ public class RXMoreJson
 			// is retried on the next call.
 			requsetcount++;
 			Debug.Log(requsetcount);
-			Debug.Log((int.Parse(adsetList[0].screen_ad_inter)));
+			Debug.Log(int.Parse(adsetList[0].screen_ad_inter));
 			if(int.Parse(adsetList[0].screen_ad_inter)<=requsetcount){
 				Debug.Log(requsetcount);
 				if (go.GetComponent<GoogleMobileAdsDemoScript> ().ShowInterstitial ()) {

@@ -10,7 +10,7 @@ public class TreeAnimation : MonoBehaviour {
 		leftHand = GameController.instance.hands [0].GetComponent<TileMapPosition> ();
 		rightHand = GameController.instance.hands [1].GetComponent<TileMapPosition> ();
 		GetComponent<MeshRenderer> ().enabled = false;
-		GetComponent<tk2dSpriteAnimator> ().enabled = false;;
+		GetComponent<tk2dSpriteAnimator> ().enabled = false;
 	}
 	
 	// Update is called once per frame
@@ -19,7 +19,7 @@ public class TreeAnimation : MonoBehaviour {
 		// never hidden here.
 		if (leftHand.col == col && leftHand.row == row||rightHand.col == col && rightHand.row == row) {
 			GetComponent<MeshRenderer> ().enabled = true;
-			GetComponent<tk2dSpriteAnimator> ().enabled = true;;
+			GetComponent<tk2dSpriteAnimator> ().enabled = true;
 		}
 	}
 }
