@@ -1,11 +1,11 @@
 using UnityEngine;
 
 public class ButtonSoundController : MonoBehaviour {
-	public static ButtonSoundController instane;
+	public static ButtonSoundController instance;
 	public AudioClip click;
 
 	void Awake () {
-		instane = this;
+		instance = this;
 	}
 
 	/// <summary>

@@ -154,7 +154,7 @@ public class GameController : MonoBehaviour {
 			if((taoxin[0].col == taoxin[1].col && Mathf.Abs(taoxin[0].row - taoxin[1].row) == 1) || (taoxin[0].row == taoxin[1].row && Mathf.Abs(taoxin[0].col - taoxin[1].col) == 1)){
 				// The effect is placed at the integer midpoint of the two heart cells, so a pair
 				// at rows 3 and 4 uses row 3.
-				StartCoroutine(VicAnomation(map.GetTilePosition((taoxin[0].col + taoxin[1].col)/2, (taoxin[0].row + taoxin[1].row)/2 ) + new Vector3(0.4f, 0.4f,0)));
+				StartCoroutine(VicAnimation(map.GetTilePosition((taoxin[0].col + taoxin[1].col)/2, (taoxin[0].row + taoxin[1].row)/2 ) + new Vector3(0.4f, 0.4f,0)));
 				StartCoroutine(Victory());
 				stopbgm = true;
 				gameState = GameState.End;
@@ -164,7 +164,7 @@ public class GameController : MonoBehaviour {
 			}
 		}
 	}
-	IEnumerator VicAnomation(Vector3 pos){
+	IEnumerator VicAnimation(Vector3 pos){
 		yield return null;
 		Instantiate(ef_taoxin, pos , Quaternion.Euler(new Vector3(-90, 0, 0)));
 	}
@@ -191,17 +191,17 @@ public class GameController : MonoBehaviour {
 	}
 	
 	void Next(){
-		ButtonSoundController.instane.PlaySound();
+		ButtonSoundController.instance.PlaySound();
 		Globel.now ++;
 		Application.LoadLevel("guanka" + Globel.now);
 	}
 	void ReStart(){
-		ButtonSoundController.instane.PlaySound();
+		ButtonSoundController.instance.PlaySound();
 		Application.LoadLevel("guanka" + Globel.now);
 	}
 	
 	void BackHome(){
-		ButtonSoundController.instane.PlaySound();
+		ButtonSoundController.instance.PlaySound();
 		Application.LoadLevel("mm");
 	}
 	
@@ -211,7 +211,7 @@ public class GameController : MonoBehaviour {
 	/// </summary>
 	void ReStartUI(){
 		if(gameState == GameState.Start){
-			ButtonSoundController.instane.PlaySound();
+			ButtonSoundController.instance.PlaySound();
 			Application.LoadLevel("guanka" + Globel.now);
 			RXMoreJson.ShowScreenAdmob(false);
 		}
@@ -223,7 +223,7 @@ public class GameController : MonoBehaviour {
 	
 	void BackHomeUI(){
 		if(gameState == GameState.Start){
-			ButtonSoundController.instane.PlaySound();
+			ButtonSoundController.instance.PlaySound();
 			Application.LoadLevel("mm");
 		}
 	}

@@ -23,7 +23,7 @@ public class MainMenu : MonoBehaviour {
 	}
 	
 	void PlayGame(){
-		ButtonSoundController.instane.PlaySound();
+		ButtonSoundController.instance.PlaySound();
 		Application.LoadLevel("level");
 	}
 	
@@ -31,14 +31,14 @@ public class MainMenu : MonoBehaviour {
 	/// The icons swap before the flag flips, so each shows the state the flag will have.
 	/// </summary>
 	void PlaySound(){
-		ButtonSoundController.instane.PlaySound();
+		ButtonSoundController.instance.PlaySound();
 		soundoff.SetActive(Globel.openMusic);
 		soundon.SetActive(!Globel.openMusic);
 		Globel.openMusic = !Globel.openMusic;
 	}
 	
 	void PlayMore(){
-		ButtonSoundController.instane.PlaySound();
+		ButtonSoundController.instance.PlaySound();
 		RXMoreJson.OnClickMoreGame("mm");
 	}
 }

@@ -29,22 +29,22 @@ public class MoveButton : MonoBehaviour {
 			}
 			switch (dir) {
 			case Direction.Left:
-				ButtonSoundController.instane.PlaySound();
+				ButtonSoundController.instance.PlaySound();
 				target.SendMessage("Left");
 				time = 0;
 				break;
 			case Direction.Right:
-				ButtonSoundController.instane.PlaySound();
+				ButtonSoundController.instance.PlaySound();
 				target.SendMessage("Right");
 				time = 0;
 				break;
 			case Direction.Up:
-				ButtonSoundController.instane.PlaySound();
+				ButtonSoundController.instance.PlaySound();
 				target.SendMessage("Up");
 				time = 0;
 				break;
 			case Direction.Down:
-				ButtonSoundController.instane.PlaySound();
+				ButtonSoundController.instance.PlaySound();
 				target.SendMessage("Down");
 				time = 0;
 				break;

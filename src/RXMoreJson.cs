@@ -18,7 +18,7 @@ public class RXMoreJson
 	public static List<Adset> adsetList = new List<Adset> ();
 	public static List<Shares> sharesList = new List<Shares> ();
 	public static List<int> locklevelList = new List<int> ();
-	private static int requsetcount = 0;
+	private static int requestcount = 0;
 	public static bool shareSucess = false;
 	public static string sharelocksencename = string.Empty;
 	public static bool mark = true;
@@ -174,7 +174,7 @@ public class RXMoreJson
 				startadcount=0;
 			}
 			if(startadcount==0){
-				Vector3 postion = tk2dCamera.Instance.GetComponent<Camera> ().transform.position + new Vector3 (0, 0, 2);
+				Vector3 position = tk2dCamera.Instance.GetComponent<Camera> ().transform.position + new Vector3 (0, 0, 2);
 				GameObject go = Resources.Load ("MoreGame/StartAD") as GameObject;
 				string url = imageurl + startList [0].T_id + ".png";
 				Texture2D temp = LoadImage (910, 512, url);
@@ -187,7 +187,7 @@ public class RXMoreJson
 				// Scaling by 910/width and 512/height keeps the promo at 910 by 512 units whatever
 				// size the decoded image has.
 				go.transform.localScale = new Vector3 (910f / temp.width, 512f / temp.height, 1);
-				MonoBehaviour.Instantiate (go, postion, Quaternion.identity);
+				MonoBehaviour.Instantiate (go, position, Quaternion.identity);
 				ADOther();
 			}
 			startadcount++;
@@ -315,23 +315,23 @@ public class RXMoreJson
 		// for later; every other level loads directly.
 		if (!PlayerPrefs.HasKey ("RX_game_guanka" + levelCount) &&locklevelList.Contains(levelCount)) {
 			if(Application.systemLanguage==SystemLanguage.Chinese || Application.systemLanguage==SystemLanguage.ChineseSimplified){
-				Vector3 postion = tk2dCamera.Instance.GetComponent<Camera> ().transform.position + new Vector3 (0, 0, 2);
+				Vector3 position = tk2dCamera.Instance.GetComponent<Camera> ().transform.position + new Vector3 (0, 0, 2);
 				GameObject go = Resources.Load ("MoreGame/ShareLockLevelUIC") as GameObject;
 				// The panel is set at order 102 and its three children at 103 so they sit above
 				// the start promo.
 				go.GetComponent<tk2dSprite>().GetComponent<Renderer>().sortingLayerName=SortingLayer.layers [SortingLayer.layers.Length - 1].name;
 				go.GetComponent<tk2dSprite>().SortingOrder=102;
 				UIOther(go);
-				MonoBehaviour.Instantiate (go, postion, Quaternion.identity);
+				MonoBehaviour.Instantiate (go, position, Quaternion.identity);
 				sharelocksencename = senceName;
 			}
 			else{
-				Vector3 postion = tk2dCamera.Instance.GetComponent<Camera> ().transform.position + new Vector3 (0, 0, 2);
+				Vector3 position = tk2dCamera.Instance.GetComponent<Camera> ().transform.position + new Vector3 (0, 0, 2);
 				GameObject go = Resources.Load ("MoreGame/ShareLockLevelUIO") as GameObject;
 				go.GetComponent<tk2dSprite>().GetComponent<Renderer>().sortingLayerName=SortingLayer.layers [SortingLayer.layers.Length - 1].name;
 				go.GetComponent<tk2dSprite>().SortingOrder=102;
 				UIOther(go);
-				MonoBehaviour.Instantiate (go, postion, Quaternion.identity);
+				MonoBehaviour.Instantiate (go, position, Quaternion.identity);
 				sharelocksencename = senceName;
 			}
 
@@ -378,19 +378,19 @@ public class RXMoreJson
 		if (show) {
 			// A forced show resets the counter only when ShowInterstitial reports success.
 			if (go.GetComponent<GoogleMobileAdsDemoScript> ().ShowInterstitial ()) {
-				requsetcount = 0;
+				requestcount = 0;
 			}
 		} else {
 			// Calls with show false only count; the interstitial appears once the count reaches
 			// screen_ad_inter, and the count resets only after a successful show, so a failed show
 			// is retried on the next call.
-			requsetcount++;
-			Debug.Log(requsetcount);
+			requestcount++;
+			Debug.Log(requestcount);
 			Debug.Log(int.Parse(adsetList[0].screen_ad_inter));
-			if(int.Parse(adsetList[0].screen_ad_inter)<=requsetcount){
-				Debug.Log(requsetcount);
+			if(int.Parse(adsetList[0].screen_ad_inter)<=requestcount){
+				Debug.Log(requestcount);
 				if (go.GetComponent<GoogleMobileAdsDemoScript> ().ShowInterstitial ()) {
-					requsetcount = 0;
+					requestcount = 0;
 				}
 			}
 		}

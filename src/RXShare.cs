@@ -226,14 +226,14 @@ public class RXShare
             {
                 if (islevel == 0)
                 {
-                    Texture2D faceboktex = Resources.Load("mm_but_f") as Texture2D;
-                    Sprite facebooksprite = Sprite.Create(faceboktex, new Rect(0, 0, faceboktex.width, faceboktex.height), new Vector2(0.5f, 0.5f));
+                    Texture2D facebooktex = Resources.Load("mm_but_f") as Texture2D;
+                    Sprite facebooksprite = Sprite.Create(facebooktex, new Rect(0, 0, facebooktex.width, facebooktex.height), new Vector2(0.5f, 0.5f));
                     weixin.GetComponent<SpriteRenderer>().sprite = facebooksprite;
                 }
                 else
                 {
-                    Texture2D faceboktex = Resources.Load("mm_but_f_level") as Texture2D;
-                    Sprite facebooksprite = Sprite.Create(faceboktex, new Rect(0, 0, faceboktex.width, faceboktex.height), new Vector2(0.5f, 0.5f));
+                    Texture2D facebooktex = Resources.Load("mm_but_f_level") as Texture2D;
+                    Sprite facebooksprite = Sprite.Create(facebooktex, new Rect(0, 0, facebooktex.width, facebooktex.height), new Vector2(0.5f, 0.5f));
                     weixin.GetComponent<SpriteRenderer>().sprite = facebooksprite;
                 }
 
@@ -359,14 +359,14 @@ public class RXShare
             {
                 if (islevel == 0)
                 {
-                    Texture2D faceboktex = Resources.Load("mm_but_f") as Texture2D;
-                    Sprite facebooksprite = Sprite.Create(faceboktex, new Rect(0, 0, faceboktex.width, faceboktex.height), new Vector2(0.5f, 0.5f));
+                    Texture2D facebooktex = Resources.Load("mm_but_f") as Texture2D;
+                    Sprite facebooksprite = Sprite.Create(facebooktex, new Rect(0, 0, facebooktex.width, facebooktex.height), new Vector2(0.5f, 0.5f));
                     weixin.GetComponent<SpriteRenderer>().sprite = facebooksprite;
                 }
                 else
                 {
-                    Texture2D faceboktex = Resources.Load("mm_but_f_level") as Texture2D;
-                    Sprite facebooksprite = Sprite.Create(faceboktex, new Rect(0, 0, faceboktex.width, faceboktex.height), new Vector2(0.5f, 0.5f));
+                    Texture2D facebooktex = Resources.Load("mm_but_f_level") as Texture2D;
+                    Sprite facebooksprite = Sprite.Create(facebooktex, new Rect(0, 0, facebooktex.width, facebooktex.height), new Vector2(0.5f, 0.5f));
                     weixin.GetComponent<SpriteRenderer>().sprite = facebooksprite;
                 }
 

@@ -83,12 +83,12 @@ public class SceneManager : MonoBehaviour {
 	/// matching.
 	/// </summary>
 	private void BackHome(){
-		ButtonSoundController.instane.PlaySound ();
+		ButtonSoundController.instance.PlaySound ();
 		Application.LoadLevel ("mm");
 	}
 	private void Load1(){
 		if(onClickButton){
-			ButtonSoundController.instane.PlaySound ();
+			ButtonSoundController.instance.PlaySound ();
 			// Level 1 loads directly and never goes through RXMoreJson.OnClickLevel.
 			Application.LoadLevel ("guanka1");
 			Globel.now =1;
@@ -96,7 +96,7 @@ public class SceneManager : MonoBehaviour {
 	}
 	private void Load2(){
 		if(onClickButton){
-			ButtonSoundController.instane.PlaySound ();
+			ButtonSoundController.instance.PlaySound ();
 			// Every later level goes through RXMoreJson.OnClickLevel with its number and scene
 			// name.
 			RXMoreJson.OnClickLevel (2, "guanka2");
@@ -105,161 +105,161 @@ public class SceneManager : MonoBehaviour {
 	}
 	private void Load3(){
 		if(onClickButton){
-			ButtonSoundController.instane.PlaySound ();
+			ButtonSoundController.instance.PlaySound ();
 			RXMoreJson.OnClickLevel (3, "guanka3");
 			Globel.now =3;
 		}
 	}
 	private void Load4(){
 		if(onClickButton){
-			ButtonSoundController.instane.PlaySound ();
+			ButtonSoundController.instance.PlaySound ();
 			RXMoreJson.OnClickLevel (4, "guanka4");
 			Globel.now =4;
 		}
 	}
 	private void Load5(){
 		if(onClickButton){
-			ButtonSoundController.instane.PlaySound ();
+			ButtonSoundController.instance.PlaySound ();
 			RXMoreJson.OnClickLevel (5, "guanka5");
 			Globel.now =5;
 		}
 	}
 	private void Load6(){
 		if(onClickButton){
-			ButtonSoundController.instane.PlaySound ();
+			ButtonSoundController.instance.PlaySound ();
 			RXMoreJson.OnClickLevel (6, "guanka6");
 			Globel.now =6;
 		}
 	}
 	private void Load7(){
 		if(onClickButton){
-			ButtonSoundController.instane.PlaySound ();
+			ButtonSoundController.instance.PlaySound ();
 			RXMoreJson.OnClickLevel (7, "guanka7");
 			Globel.now =7;
 		}
 	}
 	private void Load8(){
 		if(onClickButton){
-			ButtonSoundController.instane.PlaySound ();
+			ButtonSoundController.instance.PlaySound ();
 			RXMoreJson.OnClickLevel (8, "guanka8");
 			Globel.now =8;
 		}
 	}
 	private void Load9(){
 		if(onClickButton){
-			ButtonSoundController.instane.PlaySound ();
+			ButtonSoundController.instance.PlaySound ();
 			RXMoreJson.OnClickLevel (9, "guanka9");
 			Globel.now =9;
 		}
 	}
 	private void Load10(){
 		if(onClickButton){
-			ButtonSoundController.instane.PlaySound ();
+			ButtonSoundController.instance.PlaySound ();
 			RXMoreJson.OnClickLevel (10, "guanka10");
 			Globel.now =10;
 		}
 	}
 	private void Load11(){
 		if(onClickButton){
-			ButtonSoundController.instane.PlaySound ();
+			ButtonSoundController.instance.PlaySound ();
 			RXMoreJson.OnClickLevel (11, "guanka11");
 			Globel.now =11;
 		}
 	}
 	private void Load12(){
 		if(onClickButton){
-			ButtonSoundController.instane.PlaySound ();
+			ButtonSoundController.instance.PlaySound ();
 			RXMoreJson.OnClickLevel (12, "guanka12");
 			Globel.now =12;
 		}
 	}
 	private void Load13(){
 		if(onClickButton){
-			ButtonSoundController.instane.PlaySound ();
+			ButtonSoundController.instance.PlaySound ();
 			RXMoreJson.OnClickLevel (13, "guanka13");
 			Globel.now =13;
 		}
 	}
 	private void Load14(){
 		if(onClickButton){
-			ButtonSoundController.instane.PlaySound ();
+			ButtonSoundController.instance.PlaySound ();
 			RXMoreJson.OnClickLevel (14, "guanka14");
 			Globel.now =14;
 		}
 	}
 	private void Load15(){
 		if(onClickButton){
-			ButtonSoundController.instane.PlaySound ();
+			ButtonSoundController.instance.PlaySound ();
 			RXMoreJson.OnClickLevel (15, "guanka15");
 			Globel.now =15;
 		}
 	}
 	private void Load16(){
 		if(onClickButton){
-			ButtonSoundController.instane.PlaySound ();
+			ButtonSoundController.instance.PlaySound ();
 			RXMoreJson.OnClickLevel (16, "guanka16");
 			Globel.now =16;
 		}
 	}
 	private void Load17(){
 		if(onClickButton){
-			ButtonSoundController.instane.PlaySound ();
+			ButtonSoundController.instance.PlaySound ();
 			RXMoreJson.OnClickLevel (17, "guanka17");
 			Globel.now =17;
 		}
 	}
 	private void Load18(){
 		if(onClickButton){
-			ButtonSoundController.instane.PlaySound ();
+			ButtonSoundController.instance.PlaySound ();
 			RXMoreJson.OnClickLevel (18, "guanka18");
 			Globel.now =18;
 		}
 	}
 	private void Load19(){
 		if(onClickButton){
-			ButtonSoundController.instane.PlaySound ();
+			ButtonSoundController.instance.PlaySound ();
 			RXMoreJson.OnClickLevel (19, "guanka19");
 			Globel.now =19;
 		}
 	}
 	private void Load20(){
 		if(onClickButton){
-			ButtonSoundController.instane.PlaySound ();
+			ButtonSoundController.instance.PlaySound ();
 			RXMoreJson.OnClickLevel (20, "guanka20");
 			Globel.now =20;
 		}
 	}
 	private void Load21(){
 		if(onClickButton){
-			ButtonSoundController.instane.PlaySound ();
+			ButtonSoundController.instance.PlaySound ();
 			RXMoreJson.OnClickLevel (21, "guanka21");
 			Globel.now =21;
 		}
 	}
 	private void Load22(){
 		if(onClickButton){
-			ButtonSoundController.instane.PlaySound ();
+			ButtonSoundController.instance.PlaySound ();
 			RXMoreJson.OnClickLevel (22, "guanka22");
 			Globel.now =22;
 		}
 	}
 	private void Load23(){
 		if(onClickButton){
-			ButtonSoundController.instane.PlaySound ();
+			ButtonSoundController.instance.PlaySound ();
 			RXMoreJson.OnClickLevel (23, "guanka23");
 			Globel.now =23;
 		}
 	}
 	private void Load24(){
 		if(onClickButton){
-			ButtonSoundController.instane.PlaySound ();
+			ButtonSoundController.instance.PlaySound ();
 			RXMoreJson.OnClickLevel (24, "guanka24");
 			Globel.now =24;
 		}
 	}
 	private void Load25(){
 		if(onClickButton){
-			ButtonSoundController.instane.PlaySound ();
+			ButtonSoundController.instance.PlaySound ();
 			RXMoreJson.OnClickLevel (25, "guanka25");
 			Globel.now =25;
 		}

@@ -21,26 +21,26 @@ public class YinDaoButton : MonoBehaviour {
 		switch(dir)
 		{
 		case Direction.Left:
-			ButtonSoundController.instane.PlaySound();
+			ButtonSoundController.instance.PlaySound();
 			target.SendMessage("Left");
 			time =0;
 			break;
 		case Direction.Right:
-			ButtonSoundController.instane.PlaySound();
+			ButtonSoundController.instance.PlaySound();
 			target.SendMessage("Right");
 			time =0;
 			break;
 		case Direction.Up:
 			// up is never reset, so Up fires only once per component.
 			if(up ==0){
-				ButtonSoundController.instane.PlaySound();
+				ButtonSoundController.instance.PlaySound();
 				target.SendMessage("Up");
 				time =0;
 				up=1;
 			}
 			break;
 		case Direction.Down:
-			ButtonSoundController.instane.PlaySound();
+			ButtonSoundController.instance.PlaySound();
 			target.SendMessage("Down");
 			time =0;
 			break;
