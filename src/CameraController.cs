@@ -7,7 +7,7 @@ using System.Collections;
 /// </summary>
 public class CameraController : MonoBehaviour {
 
-	bool two;
+	bool introZoom;
 	tk2dCamera cam;
 	Vector2 oldpos1, oldpos2;
 	void Start () {
@@ -17,10 +17,10 @@ public class CameraController : MonoBehaviour {
 	}
 	IEnumerator Begin(){
 		yield return new WaitForSeconds(1);
-		two = true;
+		introZoom = true;
 		}
 	void Update () {
-		if(two){
+		if(introZoom){
 			// At 0.015 per frame the zoom from 2 to 1 takes about 67 frames; play stays locked
 			// until it ends.
 			if(cam.ZoomFactor > 1){
@@ -30,7 +30,7 @@ public class CameraController : MonoBehaviour {
 				// Input is enabled only here, so the gameState must stay End until the intro zoom
 				// finishes.
 				GameController.instance.gameState = GameState.Start;
-				two = false;
+				introZoom = false;
 				}
 			}
 		if(GameController.instance.gameState == GameState.Start){

@@ -7,14 +7,14 @@ using System.Collections;
 public class ColorAnimation : MonoBehaviour {
 
    	tk2dSprite[] sprites;
-	float color;
+	float alpha;
 
 	bool start;
 	void Start () {
 		sprites = GetComponentsInChildren<tk2dSprite>();
 
 		for(int i = 0; i < sprites.Length; i++){
-			sprites[i].color = new Color(sprites[i].color.r, sprites[i].color.g, sprites[i].color.b, color);
+			sprites[i].color = new Color(sprites[i].color.r, sprites[i].color.g, sprites[i].color.b, alpha);
 		}
 		StartCoroutine(DoCo());
 	}
@@ -26,18 +26,18 @@ public class ColorAnimation : MonoBehaviour {
 	
 	void Update () {
 		if(start){
-			if(color < 1){
+			if(alpha < 1){
 				for(int i = 0; i < sprites.Length; i++){
-					sprites[i].color = new Color(sprites[i].color.r, sprites[i].color.g, sprites[i].color.b, color);
+					sprites[i].color = new Color(sprites[i].color.r, sprites[i].color.g, sprites[i].color.b, alpha);
 				}
 				// At 0.008 per frame the fade takes about 119 frames.
-				color += 0.008f;
+				alpha += 0.008f;
 			}
 			// Snaps to fully opaque so the last step never leaves alpha just under 1.
-			if(color > 0.95f){
-				color = 1;
+			if(alpha > 0.95f){
+				alpha = 1;
 				for(int i = 0; i < sprites.Length; i++){
-					sprites[i].color = new Color(sprites[i].color.r, sprites[i].color.g, sprites[i].color.b, color);
+					sprites[i].color = new Color(sprites[i].color.r, sprites[i].color.g, sprites[i].color.b, alpha);
 				}
 			}
 		}

@@ -15,7 +15,7 @@ public class FreeDown : MonoBehaviour {
 	bool dead;
 	
 	tk2dSprite[] sprites;
-	float color = 1;
+	float alpha = 1;
 	void Start () {
 		map = GameController.instance.map;
 		tmp = GetComponent<TileMapPosition>();
@@ -95,9 +95,9 @@ public class FreeDown : MonoBehaviour {
 			// Starts at 1 so the first child sprite keeps its alpha while the rest fade by 0.005
 			// per frame.
 			for(int i = 1; i < sprites.Length; i++){
-				sprites[i].color = new Color(sprites[i].color.r, sprites[i].color.g, sprites[i].color.b, color);
+				sprites[i].color = new Color(sprites[i].color.r, sprites[i].color.g, sprites[i].color.b, alpha);
 			}
-			color -= 0.005f;
+			alpha -= 0.005f;
 		}
 	}
 }

@@ -46,14 +46,14 @@ public class GameController : MonoBehaviour {
 	}
 	void ReadJson(){
 		JsonData data = JsonMapper.ToObject(mapJson.ToString());
-		JsonData dd = data["layers"][0]["data"];
+		JsonData tiles = data["layers"][0]["data"];
 		int j = 0;
 		// The JSON tile data lists rows from the top, so i counts down from 16 to put row 0 at the
 		// bottom; it must hold at least 30 * 17 = 510 entries.
 		for(int i = 16; i >= 0; i--){
 
 			for(int t = 0; t < 30; t++){
-				datas[t,i] = int.Parse(dd[j].ToString());
+				datas[t,i] = int.Parse(tiles[j].ToString());
 				j++;
 			}
 
